@@ -1,0 +1,65 @@
+using System;
+using System.Windows.Forms;
+using CG.Animation;
+
+namespace APMPGUI
+{
+  public class LSMessageFilter : IMessageFilter, IDisposable
+  {
+    private GUIDlgSafe FOwner;
+    private unsafe TLSOwner* m_pLSOwner;
+
+    public unsafe LSMessageFilter(TLSOwner* pLSOwner, GUIDlgSafe aOwner)
+    {
+      this.m_pLSOwner = pLSOwner;
+      // A null owner is accepted and never passed to rov or row.
+      if (this.m_pLSOwner != null)
+      {
+        Module1.rov(this.m_pLSOwner);
+      }
+      this.FOwner = aOwner;
+    }
+
+    public virtual bool PreFilterMessage(ref Message m)
+    {
+      bool result;
+      if (m.Msg == 2035)
+      {
+        // Returning true consumes message 2035, so it is not dispatched further.
+        result = true;
+        this.FOwner.DoShowNormal();
+      }
+      else
+      {
+        result = false;
+      }
+      return result;
+    }
+
+    private unsafe void smr()
+    {
+      if (this.m_pLSOwner != null)
+      {
+        Module1.row(this.m_pLSOwner);
+      }
+      // Clearing the pointer makes a repeated Dispose skip row, so each rov gets at most one row.
+      this.m_pLSOwner = null;
+    }
+
+    protected virtual void Dispose(bool A_0)
+    {
+      if (A_0)
+      {
+        this.smr();
+      }
+    }
+
+    public void Dispose()
+    {
+      this.Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+
+  }
+
+}
