@@ -25,7 +25,7 @@ public class TDATXML : IDisposable
     m_XmlNodeIndexAtt = null;
     // Nulling the pointer after release makes a repeated Dispose a no-op instead of a second
     // release.
-    if(m_pLSOwner != null) Module1.jce(m_pLSOwner);
+    if(m_pLSOwner != null) Module1.TLSOwner_RemoveIMessageFilter(m_pLSOwner);
     m_pLSOwner = null;
   }
 

@@ -24,15 +24,15 @@ namespace APMCaller
    unsafe public LSPreMessage(TLSOwner* pLSOwner, TfrmDoCaller pOwner)
    {
      m_pLSOwner = pLSOwner;
-     // Pairs with the jce call in ReleaseOwner; a null owner takes no reference, and ReleaseOwner
-     // then skips it too.
-     if(m_pLSOwner != null) Module1.jcd(m_pLSOwner);
+     // Pairs with the TLSOwner_RemoveIMessageFilter call in ReleaseOwner; a null owner takes no
+     // reference, and ReleaseOwner then skips it too.
+     if(m_pLSOwner != null) Module1.TLSOwner_AttachIMessageFilter(m_pLSOwner);
      m_pOwner = pOwner;
    }
 
    unsafe private void ReleaseOwner()
    {
-     if(m_pLSOwner != null) Module1.jce(m_pLSOwner);
+     if(m_pLSOwner != null) Module1.TLSOwner_RemoveIMessageFilter(m_pLSOwner);
      m_pLSOwner = null;
    }
 
@@ -119,6 +119,19 @@ namespace APMCaller
    #endregion
 
    #region " Methods "
+   unsafe public TfrmDoCaller(TLSOwner* pLSOwner)
+   {
+     this.m_pLSOwner = pLSOwner;
+     // Load makes the back colour the transparency key, so it is one that nothing else uses.
+     this.m_BackColor = Color.Fuchsia;
+   }
+
+   private void kja()
+   {
+     if(this.components != null)
+       this.components.Dispose();
+   }
+
    protected override void WndProc(ref Message m)
    {
      // OnMsgApp gets first look at every message; returning true suppresses the default window
@@ -127,9 +140,21 @@ namespace APMCaller
        base.WndProc(ref m);
    }
 
+   private bool OnMsgApp(Message m)
+   {
+     bool lbRet = false;
+     // 2035 sent straight to the window, which no message filter sees.
+     if(m.Msg == 2035)
+       lbRet = this.DoShowNormal();
+     return lbRet;
+   }
+
    public bool DoShowNormal()
    {
      bool lbRet = true;
+     if(this.WindowState == FormWindowState.Minimized)
+       this.WindowState = FormWindowState.Normal;
+     this.Activate();
      return lbRet;
    }
 
@@ -156,6 +181,22 @@ namespace APMCaller
    {
      // Start-up work is deferred to a 50 ms timer so it runs after the form is first painted.
      this.tmrStartUp.Enabled = true;
+   }
+
+   private unsafe void tmrStartUp_Tick(object sender, EventArgs e)
+   {
+     this.tmrStartUp.Enabled = false;
+     this.tbbtnReg.Visible = !Module1.FLS_IS_FREEWARE_COMMERCIAL_REGOK(this.m_pLSOwner, this.m_pProductID, true);
+     // The password starts masked, so the button offers the plain-text view.
+     this.toolTip.SetToolTip((Control) btnPasswortSichtbar, new String(Module1.XLS_TXT_PW_IN_PLAIN(this.m_pLSOwner)));
+     this.edtUsername.Focus();
+   }
+
+   private void TfrmDoCaller_FormClosing(object sender, FormClosingEventArgs e)
+   {
+     this.tmrStartUp.Enabled = false;
+     this.tmrTopMost.Enabled = false;
+     this.m_bGlobalAbort = true;
    }
 
    private void TfrmDoCaller_Load(object sender, EventArgs e)
@@ -258,9 +299,39 @@ namespace APMCaller
      this.edtPassword.Focus();
    }
 
+   private void btnExtKeybd_Click(object sender, EventArgs e)
+   {
+     System.Diagnostics.Process.Start("osk.exe");
+     // As after the show-password toggle, typing continues in the password box.
+     this.edtPassword.Focus();
+   }
+
    private void btnClose_Click(object sender, EventArgs e)
    {
      Close();
+   }
+
+   private void btnAnlegen_Click(object sender, EventArgs e)
+   {
+     int lnResult;
+     // The account store judges the fields; the progress bar shows the step reached: half with the
+     // account, full once it is also in the administrators' group where that is asked for.
+     this.progressBar.Value = 0;
+     lnResult = NetApi32.NetUserAdd(this.edtDomain.Text, this.edtUsername.Text, this.edtPassword.Text);
+     if(lnResult == NetApi32.NERR_Success)
+     {
+       this.progressBar.Value = 50;
+       if(this.checkBoxAdminGroup.Checked)
+         lnResult = NetApi32.NetLocalGroupAddMembers(this.edtDomain.Text, "Administratoren", this.edtUsername.Text);
+     }
+     if(lnResult == NetApi32.NERR_Success)
+     {
+       this.progressBar.Value = 100;
+       this.DialogResult = DialogResult.OK;
+       Close();
+     }
+     else
+       this.lblInfo.Text = String.Format("Das Konto wurde nicht angelegt (Fehler {0}).", lnResult);
    }
 
    private void pnlInfoHeader_MouseDown(object sender, MouseEventArgs e)
@@ -306,6 +377,11 @@ namespace APMCaller
    private unsafe void btnShop_Click(object sender, EventArgs e)
    {
      Module1.jrp(this.m_pLSOwner, Module1.XLS_TXT_REGISTRATIONSPAGE(this.m_pLSOwner, null), false);
+   }
+
+   private unsafe void toolStripButtonDSGVO_Click(object sender, EventArgs e)
+   {
+     Module1.jrp(this.m_pLSOwner, Module1.XLS_TXT_DSGVOPAGE(this.m_pLSOwner, null), false);
    }
 
    private unsafe void tbbtnReg_Click(object sender, EventArgs e)
