@@ -30,6 +30,21 @@ public unsafe class DialogTests
       Application.DoEvents();
   }
 
+  // Minimizing and restoring are the window manager's work, so each waits for it.
+  private static void Minimize(Form aForm)
+  {
+    aForm.WindowState = FormWindowState.Minimized;
+    Pump(300);
+    Assert.Equal(FormWindowState.Minimized, aForm.WindowState);
+  }
+
+  private static void AssertRestored(Form aForm)
+  {
+    Pump(300);
+    Assert.Equal(FormWindowState.Normal, aForm.WindowState);
+    Assert.Same(aForm, Form.ActiveForm);
+  }
+
   private static T Find<T>(Form aForm, string aName) where T : Control
   {
     return (T)aForm.Controls.Find(aName, true).Single();
@@ -126,10 +141,10 @@ public unsafe class DialogTests
   {
     RunProgram(aForm =>
     {
-      aForm.WindowState = FormWindowState.Minimized;
+      Minimize(aForm);
       Message lMessage = Message.Create(aForm.Handle, 2035, IntPtr.Zero, IntPtr.Zero);
       Assert.True(Application.FilterMessage(ref lMessage));
-      Assert.Equal(FormWindowState.Normal, aForm.WindowState);
+      AssertRestored(aForm);
       lMessage = Message.Create(aForm.Handle, 2036, IntPtr.Zero, IntPtr.Zero);
       Assert.False(Application.FilterMessage(ref lMessage));
     });
@@ -139,10 +154,10 @@ public unsafe class DialogTests
   public void Message2035_SentStraightToTheWindowRestoresIt()
   {
     TfrmDoCaller lForm = Open();
-    lForm.WindowState = FormWindowState.Minimized;
+    Minimize(lForm);
     Message lMessage = Message.Create(lForm.Handle, 2035, IntPtr.Zero, IntPtr.Zero);
     typeof(Form).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lForm, new object[] { lMessage });
-    Assert.Equal(FormWindowState.Normal, lForm.WindowState);
+    AssertRestored(lForm);
     lForm.Close();
   }
 
