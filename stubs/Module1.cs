@@ -39,7 +39,7 @@ public static unsafe class Module1
     pLSOwner->m_nRefCount--;
   }
 
-  public static void jcy(void* pBuffer)
+  public static void FreeBuffer(void* pBuffer)
   {
     Marshal.FreeHGlobal((IntPtr)pBuffer);
   }
@@ -89,17 +89,17 @@ public static unsafe class Module1
     using(Process lProcess = Process.Start(lInfo)) lProcess.WaitForExit();
   }
 
-  public static void jrp(TLSOwner* pLSOwner, char* pszUrl, bool A_2)
+  public static void ShowWebPage(TLSOwner* pLSOwner, char* pszUrl, bool A_2)
   {
     OpenPage(pszUrl == null ? HOMEPAGE : new String(pszUrl));
   }
 
-  public static void jrj(TLSOwner* pLSOwner, HWND__* hWndParent, char* pszProgramName, bool A_3, bool A_4)
+  public static void ShowDonationPage(TLSOwner* pLSOwner, HWND__* hWndParent, char* pszProgramName, bool A_3, bool A_4)
   {
     OpenPage(HOMEPAGE + "spenden?program=" + Uri.EscapeDataString(new String(pszProgramName)));
   }
 
-  public static void jri(TLSOwner* pLSOwner, HWND__* hWndParent, char* pszTitle, bool A_3)
+  public static void ShowAboutBox(TLSOwner* pLSOwner, HWND__* hWndParent, char* pszTitle, bool A_3)
   {
     MessageBox.Show(new String(XLS_PROGRAM_NAME(pLSOwner, hWndParent, false)) + "\nVersion " + typeof(Module1).Assembly.GetName().Version,
       new String(pszTitle));

@@ -11,13 +11,13 @@ public class TDATItem : tag_TDATItem, IDisposable
 {
   private unsafe void FreeBuffers()
   {
-    if(pName != null) Module1.jcy((void*)pName);
+    if(pName != null) Module1.FreeBuffer((void*)pName);
     pName = null;
-    if(pFileName != null) Module1.jcy((void*)pFileName);
+    if(pFileName != null) Module1.FreeBuffer((void*)pFileName);
     pFileName = null;
-    if(pszPara1 != null) Module1.jcy((void*)pszPara1);
+    if(pszPara1 != null) Module1.FreeBuffer((void*)pszPara1);
     pszPara1 = null;
-    if(pszPara2 != null) Module1.jcy((void*)pszPara2);
+    if(pszPara2 != null) Module1.FreeBuffer((void*)pszPara2);
     pszPara2 = null;
   }
 
@@ -25,9 +25,9 @@ public class TDATItem : tag_TDATItem, IDisposable
   /// Buffers are released only on the explicit path; there is no finalizer here, so an undisposed
   /// item keeps its buffers.
   /// </summary>
-  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
   {
-    if(A_0)
+    if(disposing)
     {
       FreeBuffers();
     }

@@ -36,7 +36,7 @@ namespace APMPGUI
       return result;
     }
 
-    private unsafe void smr()
+    private unsafe void ReleaseOwner()
     {
       if (this.m_pLSOwner != null)
       {
@@ -46,11 +46,11 @@ namespace APMPGUI
       this.m_pLSOwner = null;
     }
 
-    protected virtual void Dispose(bool A_0)
+    protected virtual void Dispose(bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
-        this.smr();
+        this.ReleaseOwner();
       }
     }
 

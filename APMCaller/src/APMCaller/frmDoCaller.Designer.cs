@@ -257,14 +257,14 @@ namespace APMCaller
     public partial class TfrmDoCaller
     {
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // base.Dispose runs in finally, so controls are released even if kja throws.
-            if (A_0)
+            // base.Dispose runs in finally, so controls are released even if DisposeComponents throws.
+            if (disposing)
             {
                 try
                 {
-                    kja();
+                    DisposeComponents();
                 }
                 finally
                 {

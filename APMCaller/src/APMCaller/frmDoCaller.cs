@@ -49,9 +49,9 @@ namespace APMCaller
      return bRet;
    }
 
-   protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+   protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
    {
-     if(A_0)
+     if(disposing)
      {
        ReleaseOwner();
      }
@@ -126,7 +126,7 @@ namespace APMCaller
      this.m_BackColor = Color.Fuchsia;
    }
 
-   private void kja()
+   private void DisposeComponents()
    {
      if(this.components != null)
        this.components.Dispose();
@@ -358,37 +358,37 @@ namespace APMCaller
 
    private unsafe void toolStripButtonSpenden_Click(object sender, EventArgs e)
    {
-     // The button is disabled while jrj runs so repeated clicks cannot start it twice.
+     // The button is disabled while ShowDonationPage runs so repeated clicks cannot start it twice.
      this.toolStripButtonSpenden.Enabled = false;
-     Module1.jrj(this.m_pLSOwner, null, Module1.XLS_PROGRAM_NAME(this.m_pLSOwner, null, false), true, false);
+     Module1.ShowDonationPage(this.m_pLSOwner, null, Module1.XLS_PROGRAM_NAME(this.m_pLSOwner, null, false), true, false);
      this.toolStripButtonSpenden.Enabled = true;
    }
 
    private unsafe void btnHomepage_Click(object sender, EventArgs e)
    {
-     Module1.jrp(this.m_pLSOwner, null, true);
+     Module1.ShowWebPage(this.m_pLSOwner, null, true);
    }
 
    private unsafe void toolStripButtonAbout_Click(object sender, EventArgs e)
    {
-     Module1.jri(this.m_pLSOwner, null, Module1.XLS_TXT_BZN_ADDUSER(this.m_pLSOwner), false);
+     Module1.ShowAboutBox(this.m_pLSOwner, null, Module1.XLS_TXT_BZN_ADDUSER(this.m_pLSOwner), false);
    }
 
    private unsafe void btnShop_Click(object sender, EventArgs e)
    {
-     Module1.jrp(this.m_pLSOwner, Module1.XLS_TXT_REGISTRATIONSPAGE(this.m_pLSOwner, null), false);
+     Module1.ShowWebPage(this.m_pLSOwner, Module1.XLS_TXT_REGISTRATIONSPAGE(this.m_pLSOwner, null), false);
    }
 
    private unsafe void toolStripButtonDSGVO_Click(object sender, EventArgs e)
    {
-     Module1.jrp(this.m_pLSOwner, Module1.XLS_TXT_DSGVOPAGE(this.m_pLSOwner, null), false);
+     Module1.ShowWebPage(this.m_pLSOwner, Module1.XLS_TXT_DSGVOPAGE(this.m_pLSOwner, null), false);
    }
 
    private unsafe void tbbtnReg_Click(object sender, EventArgs e)
    {
      Module1.jfx(this.m_pLSOwner, null, true);
      // Registration button stays visible only while the product is not registered, checked again
-     // after jrj completes.
+     // after jfx completes.
      this.tbbtnReg.Visible = !Module1.FLS_IS_FREEWARE_COMMERCIAL_REGOK(this.m_pLSOwner, this.m_pProductID, true);
      this.toolStripButtonAbout.Visible = true;
      this.toolStripButtonSpenden.Visible = true;
