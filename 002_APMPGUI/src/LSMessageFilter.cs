@@ -12,14 +12,14 @@ public partial class LSMessageFilter : IMessageFilter, IDisposable
     {
         if (this.m_pDropStringList != null)
         {
-            Module1.ror(this.m_pDropStringList);
+            Module1.TLSStringList_Delete(this.m_pDropStringList);
         }
         // Nulling the pointer after release makes a repeated Dispose skip the call, so the list is
         // released at most once.
         this.m_pDropStringList = null;
         if (this.m_pLSOwner != null)
         {
-            Module1.row(this.m_pLSOwner);
+            Module1.TLSOwner_RemoveIMessageFilter(this.m_pLSOwner);
         }
         this.m_pLSOwner = null;
     }

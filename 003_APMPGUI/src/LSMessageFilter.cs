@@ -14,12 +14,12 @@ public partial class LSMessageFilter: System.Windows.Forms.IMessageFilter, Syste
         // nulled, so a second Dispose call releases nothing twice.
         if (m_pDropStringList != null)
         {
-            Module1.syt(m_pDropStringList);
+            Module1.TLSStringList_Delete(m_pDropStringList);
         }
         m_pDropStringList = null;
         if (m_pLSOwner != null)
         {
-            Module1.syy(m_pLSOwner);
+            Module1.TLSOwner_RemoveIMessageFilter(m_pLSOwner);
         }
         m_pLSOwner = null;
     }

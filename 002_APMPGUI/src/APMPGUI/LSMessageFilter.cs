@@ -12,10 +12,11 @@ namespace APMPGUI
     public unsafe LSMessageFilter(TLSOwner* pLSOwner, GUIDlgSafe aOwner)
     {
       this.m_pLSOwner = pLSOwner;
-      // A null owner is accepted and never passed to rov or row.
+      // A null owner is accepted and never passed to TLSOwner_AttachIMessageFilter or
+      // TLSOwner_RemoveIMessageFilter.
       if (this.m_pLSOwner != null)
       {
-        Module1.rov(this.m_pLSOwner);
+        Module1.TLSOwner_AttachIMessageFilter(this.m_pLSOwner);
       }
       this.FOwner = aOwner;
     }
@@ -40,9 +41,10 @@ namespace APMPGUI
     {
       if (this.m_pLSOwner != null)
       {
-        Module1.row(this.m_pLSOwner);
+        Module1.TLSOwner_RemoveIMessageFilter(this.m_pLSOwner);
       }
-      // Clearing the pointer makes a repeated Dispose skip row, so each rov gets at most one row.
+      // Clearing the pointer makes a repeated Dispose skip TLSOwner_RemoveIMessageFilter, so each
+      // TLSOwner_AttachIMessageFilter gets at most one TLSOwner_RemoveIMessageFilter.
       this.m_pLSOwner = null;
     }
 

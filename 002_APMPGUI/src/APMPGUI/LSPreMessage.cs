@@ -14,7 +14,7 @@ namespace APMPGUI
 			if (this.m_pLSOwner != null)
 			{
 				// Balanced by ReleaseOwner; a null owner takes neither call.
-				Module1.qsr(this.m_pLSOwner);
+				Module1.TLSOwner_AttachIMessageFilter(this.m_pLSOwner);
 			}
 			this.m_pOwner = pOwner;
 		}
@@ -22,7 +22,7 @@ namespace APMPGUI
 		{
 			if (this.m_pLSOwner != null)
 			{
-				Module1.qss(this.m_pLSOwner);
+				Module1.TLSOwner_RemoveIMessageFilter(this.m_pLSOwner);
 			}
 			// Clearing the pointer makes repeated Dispose calls release the owner only once.
 			this.m_pLSOwner = null;

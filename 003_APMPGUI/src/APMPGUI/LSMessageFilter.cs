@@ -15,7 +15,7 @@ namespace APMPGUI
 			m_pLSOwner = pLSOwner;
 			if (m_pLSOwner != null)
 			{
-				Module1.syx(m_pLSOwner);
+				Module1.TLSOwner_AttachIMessageFilter(m_pLSOwner);
 			}
 			FOwner = aOwner;
 		}
@@ -24,7 +24,7 @@ namespace APMPGUI
 		{
 			if (m_pLSOwner != null)
 			{
-				Module1.syy(m_pLSOwner);
+				Module1.TLSOwner_RemoveIMessageFilter(m_pLSOwner);
 			}
 			// Nulling the pointer makes a second Dispose skip the release call.
 			m_pLSOwner = null;
