@@ -11,13 +11,13 @@ public class TDATItem : tag_TDATItem, IDisposable
 {
   private unsafe void FreeBuffers()
   {
-    if(pName != null) Module1.FreeBuffer((void*)pName);
+    if(pName != null) Module1.FreeBuffer(pName);
     pName = null;
-    if(pFileName != null) Module1.FreeBuffer((void*)pFileName);
+    if(pFileName != null) Module1.FreeBuffer(pFileName);
     pFileName = null;
-    if(pszPara1 != null) Module1.FreeBuffer((void*)pszPara1);
+    if(pszPara1 != null) Module1.FreeBuffer(pszPara1);
     pszPara1 = null;
-    if(pszPara2 != null) Module1.FreeBuffer((void*)pszPara2);
+    if(pszPara2 != null) Module1.FreeBuffer(pszPara2);
     pszPara2 = null;
   }
 

@@ -35,7 +35,7 @@ namespace APMCaller
         /// Every ToolStrip item is added before its alignment is set; right-aligned items stack
         /// from the right edge in their order in the AddRange list.
         /// </summary>
-        private unsafe void InitializeComponent()
+        private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(TfrmDoCaller));
             components = new System.ComponentModel.Container();

@@ -7,7 +7,6 @@ using System.Security.Permissions;
 using System.Security.Authentication;
 using System.Threading;
 using System.Data.OleDb;
-using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
 
 namespace APMCaller
@@ -60,7 +59,7 @@ namespace APMCaller
    public void Dispose()
    {
      this.Dispose(true);
-     GC.SuppressFinalize((object) this);
+     GC.SuppressFinalize(this);
    }
  }
 
@@ -151,11 +150,10 @@ namespace APMCaller
 
    public bool DoShowNormal()
    {
-     bool lbRet = true;
      if(this.WindowState == FormWindowState.Minimized)
        this.WindowState = FormWindowState.Normal;
      this.Activate();
-     return lbRet;
+     return true;
    }
 
    /// <summary>
@@ -188,7 +186,7 @@ namespace APMCaller
      this.tmrStartUp.Enabled = false;
      this.tbbtnReg.Visible = !Module1.FLS_IS_FREEWARE_COMMERCIAL_REGOK(this.m_pLSOwner, this.m_pProductID, true);
      // The password starts masked, so the button offers the plain-text view.
-     this.toolTip.SetToolTip((Control) btnPasswortSichtbar, new String(Module1.XLS_TXT_PW_IN_PLAIN(this.m_pLSOwner)));
+     this.toolTip.SetToolTip(btnPasswortSichtbar, new String(Module1.XLS_TXT_PW_IN_PLAIN(this.m_pLSOwner)));
      this.edtUsername.Focus();
    }
 
@@ -201,12 +199,10 @@ namespace APMCaller
 
    private void TfrmDoCaller_Load(object sender, EventArgs e)
    {
-     Color lColor;
      // The back colour doubles as the transparency key, so any area painted in exactly m_BackColor
      // shows through.
      this.BackColor = this.m_BackColor;
-     lColor = this.BackColor;
-     this.TransparencyKey = lColor;
+     this.TransparencyKey = this.BackColor;
    }
 
    private void edtUsername_KeyDown(object sender, KeyEventArgs e)
@@ -220,10 +216,10 @@ namespace APMCaller
        else if(this.edtDomain.Enabled & this.edtDomain.Visible)
          this.edtDomain.Focus();
        else
-         this.btnAnlegen_Click(sender, (EventArgs) null);
+         this.btnAnlegen_Click(sender, null);
      }
      else if(e != null && e.KeyValue == 27)
-       this.btnClose_Click(sender, (EventArgs) null);
+       this.btnClose_Click(sender, null);
    }
 
    private void edtUsername_KeyPress(object sender, KeyPressEventArgs e)
@@ -241,10 +237,10 @@ namespace APMCaller
        if(this.edtDomain.Enabled & this.edtDomain.Visible)
          this.edtDomain.Focus();
        else
-         this.btnAnlegen_Click(sender, (EventArgs) null);
+         this.btnAnlegen_Click(sender, null);
      }
      else if(e != null && e.KeyValue == 27)
-       this.btnClose_Click(sender, (EventArgs) null);
+       this.btnClose_Click(sender, null);
    }
 
    private void edtPassword_KeyPress(object sender, KeyPressEventArgs e)
@@ -253,12 +249,12 @@ namespace APMCaller
        e.Handled = true;
    }
 
-   unsafe private void edtDomain_KeyDown(object sender, KeyEventArgs e)
+   private void edtDomain_KeyDown(object sender, KeyEventArgs e)
    {
      if(e != null && e.KeyValue == 13)
-       this.btnAnlegen_Click(sender, (EventArgs) null);
+       this.btnAnlegen_Click(sender, null);
      else if(e != null && e.KeyValue == 27)
-       this.btnClose_Click(sender, (EventArgs) null);
+       this.btnClose_Click(sender, null);
    }
 
    private void edtDomain_KeyPress(object sender, KeyPressEventArgs e)
@@ -269,8 +265,6 @@ namespace APMCaller
 
    private unsafe void btnPasswortSichtbar_Click(object sender, EventArgs e)
    {
-     String lstrText = null;
-     lstrText = null;
      // Anything other than '\0' or '*' is treated as masked, so one click always reveals the text.
      switch(this.edtPassword.PasswordChar)
      {
@@ -278,21 +272,15 @@ namespace APMCaller
        // action.
        case '\0':
          this.edtPassword.PasswordChar = '*';
-         lstrText = new String(Module1.XLS_TXT_PW_IN_PLAIN(this.m_pLSOwner));
-         this.toolTip.SetToolTip((Control) btnPasswortSichtbar, (String) lstrText);
-         lstrText = null;
+         this.toolTip.SetToolTip(btnPasswortSichtbar, new String(Module1.XLS_TXT_PW_IN_PLAIN(this.m_pLSOwner)));
          break;
        case '*':
          this.edtPassword.PasswordChar = '\0';
-         lstrText = new String(Module1.XLS_TXT_PW_HIDE(this.m_pLSOwner));
-         this.toolTip.SetToolTip((Control) btnPasswortSichtbar, (String) lstrText);
-         lstrText = null;
+         this.toolTip.SetToolTip(btnPasswortSichtbar, new String(Module1.XLS_TXT_PW_HIDE(this.m_pLSOwner)));
          break;
        default:
          this.edtPassword.PasswordChar = '\0';
-         lstrText = new String(Module1.XLS_TXT_PW_HIDE(this.m_pLSOwner));
-         this.toolTip.SetToolTip((Control) btnPasswortSichtbar, (String) lstrText);
-         lstrText = null;
+         this.toolTip.SetToolTip(btnPasswortSichtbar, new String(Module1.XLS_TXT_PW_HIDE(this.m_pLSOwner)));
          break;
      }
      // Focus returns to the password box so typing continues after the toggle.
