@@ -209,16 +209,16 @@ namespace APMCaller
    {
      // Enter moves to the next visible, enabled field (password, then domain) and submits when
      // none is left; Escape closes.
-     if(e != null && e.KeyValue == 13)
+     if(e != null && e.KeyCode == Keys.Enter)
      {
-       if(this.edtPassword.Enabled & this.edtPassword.Visible)
+       if(this.edtPassword.Enabled && this.edtPassword.Visible)
          this.edtPassword.Focus();
-       else if(this.edtDomain.Enabled & this.edtDomain.Visible)
+       else if(this.edtDomain.Enabled && this.edtDomain.Visible)
          this.edtDomain.Focus();
        else
          this.btnAnlegen_Click(sender, null);
      }
-     else if(e != null && e.KeyValue == 27)
+     else if(e != null && e.KeyCode == Keys.Escape)
        this.btnClose_Click(sender, null);
    }
 
@@ -232,14 +232,14 @@ namespace APMCaller
 
    private void edtPassword_KeyDown(object sender, KeyEventArgs e)
    {
-     if(e != null && e.KeyValue == 13)
+     if(e != null && e.KeyCode == Keys.Enter)
      {
-       if(this.edtDomain.Enabled & this.edtDomain.Visible)
+       if(this.edtDomain.Enabled && this.edtDomain.Visible)
          this.edtDomain.Focus();
        else
          this.btnAnlegen_Click(sender, null);
      }
-     else if(e != null && e.KeyValue == 27)
+     else if(e != null && e.KeyCode == Keys.Escape)
        this.btnClose_Click(sender, null);
    }
 
@@ -251,9 +251,9 @@ namespace APMCaller
 
    private void edtDomain_KeyDown(object sender, KeyEventArgs e)
    {
-     if(e != null && e.KeyValue == 13)
+     if(e != null && e.KeyCode == Keys.Enter)
        this.btnAnlegen_Click(sender, null);
-     else if(e != null && e.KeyValue == 27)
+     else if(e != null && e.KeyCode == Keys.Escape)
        this.btnClose_Click(sender, null);
    }
 
